@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ControlCursorLeft : Pedala {
+    /// <summary>
+    /// Holds the most recently woken instance, typed as Pedala.
+    /// </summary>
+    public static Pedala I;
+
+    public void Awake() {
+        I = this;
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MainMenuRateButton : MenuButton {
+    public override void OnClick() {
+    }
+}

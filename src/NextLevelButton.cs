@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class NextLevelButton : MenuButton {
+
+    /// <summary>
+    /// Starts the game directly, with no sound played here.
+    /// </summary>
+    public override void OnClick() {
+        GameManager.I.StartGame();
+    }
+}

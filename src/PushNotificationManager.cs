@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class PushNotificationManager : MonoBehaviour
+{
+	void Start()
+	{
+
+	}
+	void Update()
+	{
+	
+	}
+}

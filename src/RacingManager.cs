@@ -1,0 +1,198 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Runs the start countdown and counts the player's laps. The static Instance is set in Awake, so
+/// the last one to wake is the one used.
+/// </summary>
+public class RacingManager : IGameListener {
+
+	// static instance of the Racingmanager
+	public static RacingManager Instance;
+
+	[Header("Oponent settings")]
+	// How far the Oponent has to move to be counted as moving
+	public float ResetDistanceTreshold = 0.01f;
+
+	// How long the Oponent has to be blocked , so he moves back to the next waypoint
+	public float ResetTimeout = 1.5f;
+
+	public string LapTimePrefix = "Lap Time";
+	public string LapTimeSuffix = string.Empty;
+
+	bool over = false;
+	int lap = 0;
+	Collider lastLap = null;
+	LevelData currentLevel;
+	float lapTime = 0.0f;
+
+	void Awake() {
+		Instance = this;
+	}
+
+	public override void GameStart ()
+	{
+		// Stops the previous countdown so a restart does not run two at once.
+		StopAllCoroutines();
+		StartCoroutine(StartRacing());
+
+
+	}
+
+	public override void GameRestart ()
+	{
+		GameStart();
+	}
+
+	public override void GameStopped ()
+	{
+		StopAllCoroutines();
+		if(BMBSingleton<ParkingChecker>.I.CurrentParkingRequired == ParkingChecker.TypeOfParking.Racing) {
+			RacingSemaphore sem = Menu.Instance.GetComponentInChildren<RacingSemaphore>();
+			sem.HideSemafor();
+		}
+
+		RacingSign sign = Menu.Instance.GetComponentInChildren<RacingSign>();
+		sign.HideSign();
+	}
+	
+	public IEnumerator StartRacing() {
+		over = false;
+		lap = 0;
+		lastLap = null;
+		currentLevel = BMBSingleton<P_Levels>.I.GetCurrentLevelData();
+		lapTime = 0.0f;
+
+		// The player and every opponent are held still until the countdown releases them.
+		BMBSingleton<GameManager>.I.DisablePlayer();
+		foreach(RacingAI gl in AllRacingAI()) {
+			gl.GameStopped();
+			gl.rigidbody.velocity = Vector3.zero;
+		}
+
+		if(BMBSingleton<ParkingChecker>.I.CurrentParkingRequired == ParkingChecker.TypeOfParking.Racing) {
+			RacingSemaphore semafor = Menu.Instance.GetComponentInChildren<RacingSemaphore>();
+			if(semafor == null) Debug.LogError("HUD/Semaphore component not found!");
+			semafor.ShowSemafor();	
+			// Starts at 1 because ShowSemafor already shows texture 0. With 4 textures there are 3
+			// delays before go, and the semaphore hides one delay later.
+			for(int i = 1; i < semafor.Textures.Length; i++) {
+				yield return new WaitForSeconds(semafor.SemaphoreDelay);
+				semafor.ShowNextLight();
+			}		
+			BMBSingleton<GameManager>.I.EnablePlayer();
+			foreach(RacingAI gl in AllRacingAI()) {
+				gl.RacingStart();
+			}
+			yield return new WaitForSeconds(semafor.SemaphoreDelay);
+			semafor.HideSemafor();
+		} else {
+			// Outside racing levels, the player is released after one second and opponents are
+			// never started.
+			yield return new WaitForSeconds(1.0f);
+			BMBSingleton<GameManager>.I.EnablePlayer();
+		}
+
+	}
+
+	// retuns all racing AI Instances
+	List<RacingAI> AllRacingAI () {
+		List<RacingAI> list = new List<RacingAI>();		   
+		GameObject[] gos = (GameObject[])FindObjectsOfType (typeof(GameObject));
+		foreach (GameObject go in gos) { 
+			if(!go.activeInHierarchy) continue;
+			RacingAI rii = go.GetComponent<RacingAI>();
+			if(rii != null && rii.enabled == true) list.Add(rii);
+		}
+		return list; 
+	}
+
+	public Transform GetOponentWaypoints() {
+		GameObject levelData =  GameObject.Find("/LevelData");
+		// Only logs when the count is not exactly one, and still returns the first match.
+		if(levelData.GetComponentsInChildren<RacingWaypoints>().Length != 1) Debug.LogError("Only one RacingWaypoints instance allowed par level!");
+		return GameObject.Find("/LevelData").GetComponentInChildren<RacingWaypoints>().GetComponentInChildren<AIWaypoints>().transform;
+	}
+
+	/// <summary>
+	/// The first call ends the race as a fail, and `over` ignores later ones. It is also reached
+	/// with a null ai when the player drives the wrong way.
+	/// </summary>
+	public void OponentLap(RacingAI ai) {
+		if(over || !BMBSingleton<GameManager>.I.inGame) return;
+		over = true;
+			
+		// Velocity is saved and restored around OnFail so the car keeps its motion, and gear is
+		// set to 0.
+		Vector3 tmp = BMBSingleton<ReferenceManager>.I.player.rigidbody.velocity;
+		BMBSingleton<GameManager>.I.OnFail();
+		BMBSingleton<ReferenceManager>.I.player.rigidbody.velocity = tmp;
+		BMBSingleton<ReferenceManager>.I.carControl.gearInput = 0;
+		
+		
+	}
+
+	public void PlayerLap(Collider other) {
+		if(over || !BMBSingleton<GameManager>.I.inGame) return;
+
+
+		if(other.gameObject.GetComponent<WrongTrigger>() != null) {
+			OponentLap(null);
+			return;
+		}
+		// Checkpoints only flash the sign. They count no lap and do not update lastLap.
+		if(other.gameObject.GetComponent<RacingPlayerWaypoint>() != null) {
+			StartCoroutine(ShowSign(other.gameObject.GetComponent<RacingPlayerWaypoint>().Index));
+			return;
+		}
+
+		// The finish check runs before the repeat rule, so the crossing that reaches
+		// RacingLapCount wins even when lastLap is null or the same collider.
+		if(++lap >= currentLevel.RacingLapCount) {
+			over = true;
+			Vector3 tmp = BMBSingleton<ReferenceManager>.I.player.rigidbody.velocity;
+			Vector3 tmp2 = BMBSingleton<ReferenceManager>.I.player.rigidbody.angularVelocity;
+			BMBSingleton<GameManager>.I.OnWin();
+			BMBSingleton<ReferenceManager>.I.player.rigidbody.velocity = tmp;
+			BMBSingleton<ReferenceManager>.I.player.rigidbody.angularVelocity = tmp2;
+			BMBSingleton<ReferenceManager>.I.carControl.gearInput = 0;
+			
+		} else {
+			// Other crossings count only when the previous lap trigger was a different collider.
+			// The first crossing, or the same trigger twice, is undone by lap--.
+			if(lastLap != null && lastLap != other) {
+				BMBSingleton<AnalyticsManager>.I.OnLap(lap);
+				float newt = BMBSingleton<MinuteCounter>.I.GetScoreTime();
+				float currentpickuptime = newt - lapTime;
+				// For example, 135.7 s splits into 2 min and 15 s and shows as "02:15".
+				int currentpicktuptime_min = Mathf.FloorToInt(currentpickuptime / 60.0f);
+				int currentpicktuptime_sec = Mathf.FloorToInt(currentpickuptime - currentpicktuptime_min * 60);
+				BMBSingleton<PickupText>.I.gameObject.GetComponent<MenuText>().Text = LapTimePrefix + " " + string.Format("{0:00}:{1:00}", currentpicktuptime_min,
+                               currentpicktuptime_sec) + " " + LapTimeSuffix;
+				
+				BMBSingleton<PickupText>.I.ShowPickup();
+				// The next lap time is measured from this score time.
+				lapTime = newt;
+				SoundManager.Instance.PlaySemaphoreGo();
+			} else {
+				lap--;
+			}
+		}
+		lastLap = other;
+		
+	}
+
+	/// <summary>
+	/// Flashes the sign three times, on and off for SemaphoreDelay each, six delays in all.
+	/// </summary>
+	IEnumerator ShowSign(int Index) {
+		RacingSign sign = Menu.Instance.GetComponentInChildren<RacingSign>();	
+		for(int i = 0; i < 3; i++) {
+			sign.ShowSign(Index);
+			yield return new WaitForSeconds(sign.SemaphoreDelay);
+			sign.HideSign();
+			yield return new WaitForSeconds(sign.SemaphoreDelay);
+		}	
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class VehicleNext : MenuButton {
+    public override void OnClick() {
+        VehicleSelection.I.SelectNextVehicle();
+        // Shared references are refreshed after the selection changes.
+        ReferenceManager.I.RefreshRefrences();
+    }
+}
