@@ -2,5 +2,6 @@ using UnityEngine;
 
 public class MainMenuRateButton : MenuButton {
     public override void OnClick() {
+        Application.OpenURL(Application.platform == RuntimePlatform.IPhonePlayer ? LinkManager.I.RateURLios : LinkManager.I.RateURLandroid);
     }
 }

@@ -83,6 +83,7 @@ public class ParkingChecker : BMBSingleton<ParkingChecker>
 			if (BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("AudioStart"))
 				BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("AudioStart").gameObject.SetActive(false);
 			
+			BMBSingleton<VehicleSelection>.I.currentVehicleIndex = 0;
 			BMBSingleton<VehicleSelection>.I.SelectVehicle();
 			BMBSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<Player>().ResetHealth();
 			BMBSingleton<VehicleSelection>.I.PlayableVehicles[0].rigidbody.velocity = Vector3.zero;
@@ -90,7 +91,6 @@ public class ParkingChecker : BMBSingleton<ParkingChecker>
 			
 			BMBSingleton<GameManager>.I.EnablePlayer();
 			
-			BMBSingleton<VehicleSelection>.I.currentVehicleIndex = 0;
 			if (fadeOutOnPickup)
 				FadeItem (BMBSingleton<TargetPickupSpot>.I.gameObject.transform.Find("Image").gameObject, false, true, fadeOutOnPickup);
 		}

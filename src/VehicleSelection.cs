@@ -74,7 +74,7 @@ public class VehicleSelection : ALRORIOSingleton<VehicleSelection>
     IEnumerator MoveObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time)
     {
         SwitchToNextVehicle();
-        ReferenceManager.I.RefreshRefrences();
+        SelectVehicle();
         var i = 0.0f;
         var rate = 1.0f / time;
         while (i < 1.0f) {

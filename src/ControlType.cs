@@ -1,0 +1,6 @@
+public enum ControlType
+{
+	Wheel,
+	Cursor,
+	Tilt
+}

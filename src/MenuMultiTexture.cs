@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class MenuMultiTexture : MenuControl
+{
+	public Texture2D[] Textures;
+}

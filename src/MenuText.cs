@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MenuText : MenuControl
+{
+	public string Text;
+
+	public override void Draw()
+	{
+		GUI.Label(Position, Text, Style);
+	}
+}

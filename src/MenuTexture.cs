@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MenuTexture : MenuControl
+{
+	public Texture2D Texture;
+
+	public override void Draw()
+	{
+		GUI.DrawTexture(Position, Texture);
+	}
+}

@@ -1,0 +1,6 @@
+public enum StoppingType
+{
+	HandbrakeOnBrake,
+	HandbrakeOnly,
+	HandbrakeOnJump
+}
