@@ -120,7 +120,7 @@ public class JobTests : World
         Run("wait 1");
         Assert.True(GameManager.I.PlayerEnabled);
         Assert.Null(Obj("PickupItem"));
-        Assert.Equal(1f, Obj("Package").renderer.material.color.a);
+        Assert.Equal(1f, Obj("Package").GetComponent<Renderer>().material.color.a);
         float behind = Vector3.Distance(police.position, Car.transform.position);
         Run("wait 20");
         Assert.True(Vector3.Distance(police.position, Car.transform.position) < behind - 20f);

@@ -59,10 +59,10 @@ public abstract class World : IDisposable
     protected static bool Shown(string name) { return Obj(name).GetComponent<MenuText>().enabled; }
 
     /// <summary>The player's vehicle comes to rest on the spot, then a frame runs.</summary>
-    protected static void Stop(string spot, float seconds = 0.02f, float angle = 0f, float speed = 0f)
+    protected static void Stop(string spot, float seconds = 0.02f, float angle = 0f, float speed = 0f, float aside = 0f)
     {
-        Car.transform.position = Obj(spot).transform.position;
-        Car.transform.rotation = Quaternion.Euler(0, angle, 0);
+        Car.transform.position = Obj(spot).transform.position + new Vector3(aside, 0, 0);
+        Car.transform.rotation = Quaternion.AngleAxis(angle, Vector3.up);
         Car.rigidbody.velocity = Car.transform.forward * speed;
         Run("wait " + seconds);
     }

@@ -69,8 +69,8 @@ public static class Play
                     b.SendMessage("OnTriggerEnter", a.GetComponent<Collider>());
                     break;
                 case "hit":
-                    GameObject obstacle = new GameObject("Obstacle");
-                    Find(w[1]).SendMessage("OnCollisionEnter", new Collision(obstacle, new Vector3(0, 0, Number(w[2]))));
+                    GameObject hit = Find(w[1]), obstacle = new GameObject("Obstacle");
+                    hit.SendMessage("OnCollisionEnter", new Collision(obstacle, new Vector3(0, 0, Number(w[2]))));
                     UnityEngine.Object.Destroy(obstacle);
                     break;
                 case "send":

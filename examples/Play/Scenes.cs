@@ -31,11 +31,11 @@ public static class Scenes
     {
         Transform menu = NewMenu();
         MainMenuScreen(menu);
-        Transform levels = Obj("Levels", menu).transform;
-        Transform table = Obj("LevelTable", levels).transform;
+        Transform levelScreen = Obj("Levels", menu).transform;
+        Transform table = Obj("LevelTable", levelScreen).transform;
         for (int i = 1; i <= 3; i++) Control<LevelGui>(table, i.ToString(), 150 * i + 50, 200, 100, 100);
-        MenuButton selectVehicle = Control<SelectVehicleButton>(levels, "SelectVehicleButton", 412, 400);
-        Control<MoreGamesImageMenu>(levels, "MoreGamesImageMenu", 412, 500, 200, 100);
+        MenuButton selectVehicle = Control<SelectVehicleButton>(levelScreen, "SelectVehicleButton", 412, 400);
+        Control<MoreGamesImageMenu>(levelScreen, "MoreGamesImageMenu", 412, 500, 200, 100);
 
         Transform hud = Obj("HUD", menu).transform;
         MenuText speedMeter = Control<MenuText>(hud, "SpeedMeter", 20, 20, 200, 40);
@@ -132,12 +132,12 @@ public static class Scenes
         vehicles.PlayableVehicles = new[] { car, truck };
         vehicles.SelectedVehicle = car;
         vehicles.GuiButtons = new[] { selectVehicle.gameObject };
-        P_Levels levels2 = Add<P_Levels>("P_Levels");
-        levels2._levelTableParent = table;
-        levels2.startingPosition = start;
-        levels2._mapData = data;
-        levels2.mainCamera = camera.gameObject;
-        levels2.vehicleSelectionCamera = selectionCamera;
+        P_Levels levels = Add<P_Levels>("P_Levels");
+        levels._levelTableParent = table;
+        levels.startingPosition = start;
+        levels._mapData = data;
+        levels.mainCamera = camera.gameObject;
+        levels.vehicleSelectionCamera = selectionCamera;
         Add<SteeringWheel>("SteeringWheel");
         Links();
         Add<ImageChanger>("ImageChanger").textures = Textures("MoreGames1", "MoreGames2");

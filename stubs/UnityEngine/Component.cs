@@ -12,19 +12,13 @@ namespace UnityEngine
 
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 
-        public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
-
         public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-        public AudioSource audio { get { return gameObject.audio; } }
-        public Renderer renderer { get { return gameObject.renderer; } }
-        public HingeJoint hingeJoint { get { return gameObject.hingeJoint; } }
+        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+        public Renderer renderer { get { return GetComponent<Renderer>(); } }
     }
 
     public class Behaviour : Component

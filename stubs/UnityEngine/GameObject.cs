@@ -42,12 +42,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component
         {
-            return (T)AddComponent(typeof(T));
-        }
-
-        public Component AddComponent(Type type)
-        {
-            Component c = (Component)Activator.CreateInstance(type);
+            T c = Activator.CreateInstance<T>();
             c.gameObject = this;
             components.Add(c);
             if (!Host.Building && activeInHierarchy) Host.Awaken(c);
@@ -120,8 +115,6 @@ namespace UnityEngine
         }
 
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public HingeJoint hingeJoint { get { return GetComponent<HingeJoint>(); } }
     }
 }

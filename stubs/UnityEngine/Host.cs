@@ -31,7 +31,7 @@ namespace UnityEngine
         public static Action<int> SceneBuilder;
 
         /// <summary>While a scene is built, Awake waits until it is complete, as in Unity.</summary>
-        public static bool Building;
+        internal static bool Building;
 
         /// <summary>A fresh world: no objects, no input, time at zero.</summary>
         public static void Reset()

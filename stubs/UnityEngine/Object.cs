@@ -36,7 +36,7 @@ namespace UnityEngine
 
         public override bool Equals(object o)
         {
-            return o is Object other ? this == other : o == null && IsNull(this);
+            return o is Object other && this == other;
         }
 
         public override int GetHashCode()

@@ -24,8 +24,6 @@ namespace UnityEngine
     public enum KeyCode
     {
         None,
-        Space,
-        Escape,
         C
     }
 
@@ -106,7 +104,6 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        Android,
         IPhonePlayer,
         WebGLPlayer
     }
@@ -118,7 +115,7 @@ namespace UnityEngine
         /// <summary>The page that a web build runs on.</summary>
         public static string absoluteURL { get; set; } = "";
 
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.WebGLPlayer;
+        public static RuntimePlatform platform { get; } = RuntimePlatform.WebGLPlayer;
 
         /// <summary>Loads the scene at the end of the frame, as Unity does.</summary>
         public static void LoadLevel(int index)
