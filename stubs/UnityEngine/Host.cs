@@ -74,7 +74,7 @@ namespace UnityEngine
             Time.deltaTime = FixedStep * Time.timeScale;
             now += Time.deltaTime;
             foreach (MonoBehaviour b in Live())
-                if (b.enabled && !b.started && !b.destroyed && b.gameObject.activeInHierarchy)
+                if (!b.started && Running(b))
                 {
                     b.started = true;
                     Call(b, "Start");
@@ -99,7 +99,13 @@ namespace UnityEngine
         public static void Send(string message)
         {
             foreach (MonoBehaviour b in Live())
-                if (b.enabled && b.started && b.gameObject.activeInHierarchy && !b.destroyed) Call(b, message);
+                if (b.started && Running(b)) Call(b, message);
+        }
+
+        /// <summary>Enabled and still on an active object: earlier calls of the same pass may have changed it.</summary>
+        private static bool Running(MonoBehaviour b)
+        {
+            return b.enabled && !b.destroyed && b.gameObject.activeInHierarchy;
         }
 
         private static List<MonoBehaviour> Live()
@@ -113,7 +119,7 @@ namespace UnityEngine
             c.awoken = true;
             if (!(c is MonoBehaviour mb)) return;
             Call(mb, "Awake");
-            if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "OnEnable");
+            if (Running(mb)) Call(mb, "OnEnable");
         }
 
         internal static void Activated(GameObject go, bool active)
