@@ -79,6 +79,8 @@ public class ParkingChecker : BMBSingleton<ParkingChecker>
 			BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<Player>().ResetHealth();
 			BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<CarControl>().handbrakeInput = 1;
 			BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].rigidbody.velocity = Vector3.zero;
+			BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.position = BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<Player>().startingPos;
+			BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.rotation = BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<Player>().startingRot;
 			BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("Audio").gameObject.SetActive(false);
 			if (BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("AudioStart"))
 				BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("AudioStart").gameObject.SetActive(false);

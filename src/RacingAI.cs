@@ -15,15 +15,25 @@ public class RacingAI : IGameListener {
 
 	Vector3 blockedPosition = Vector3.zero;
 	float speed = 1.0f;
+	Vector3 startingPos;
+	Quaternion startingRot;
+
+	void Awake() {
+		startingPos = transform.position;
+		startingRot = transform.rotation;
+	}
 
 	/// <summary>
-	/// Holds the car braked and aims it at waypoint 0. It starts driving only when RacingStart is
-	/// called after the countdown.
+	/// Puts the car back where the scene started it, holds it braked and aims it at waypoint 0.
+	/// It starts driving only when RacingStart is called after the countdown.
 	/// </summary>
 	public override void GameStart ()
 	{
 		stop = true;
 		current = 0;
+		transform.position = startingPos;
+		transform.rotation = startingRot;
+		rigidbody.velocity = Vector3.zero;
 		cc = GetComponent<CarControl>();
 		waypoints = RacingManager.Instance.GetOponentWaypoints();
 		curr = waypoints.GetChild(current);

@@ -155,6 +155,10 @@ public class JobTests : World
         Run("click NextLevelButton");
         Assert.Equal("Car", Car.name);
         Assert.Equal(Vector3.zero, Car.transform.position);
+        Assert.Equal(Obj("TargetPickupSpot").transform.position, Obj("Truck").transform.position);
+        Stop("TargetPickupSpot", 2f);
+        Assert.Equal("Truck", Car.name);
+        Assert.Equal("HUD", ScreenName);
     }
 
     [Fact]
@@ -181,6 +185,10 @@ public class JobTests : World
         RacingAI opponent = Obj("Opponent").GetComponent<RacingAI>();
         Assert.True(opponent.current >= 1);
         Assert.True(Obj("Opponent").transform.position.z > 10f);
+        Run("click RestartButton");
+        Assert.Equal(new Vector3(4, 0, 0), Obj("Opponent").transform.position);
+        Assert.Equal(Vector3.zero, Obj("Opponent").rigidbody.velocity);
+        Run("wait 3.1", "wait 5");
         Run("touch Car StartLine", "touch Car HalfwayLine");
         Assert.StartsWith("Lap Time 00:0", Text("PickupText"));
         Run("touch Car Checkpoint", "wait 0.02");
