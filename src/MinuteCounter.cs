@@ -8,7 +8,6 @@ public class MinuteCounter : BMBSingleton<MinuteCounter>
 	private LevelData levelData;
 	private float scoreTime;
 	private float leftTime;
-	private float analyticsTime;
 
 	public void StartTimer(LevelData data)
 	{
@@ -22,7 +21,6 @@ public class MinuteCounter : BMBSingleton<MinuteCounter>
 	{
 		scoreTime += Time.deltaTime;
 		leftTime -= Time.deltaTime;
-		analyticsTime += Time.deltaTime;
 		if (leftTime <= 0f)
 		{
 			leftTime = 0f;
@@ -66,8 +64,10 @@ public class MinuteCounter : BMBSingleton<MinuteCounter>
 		return levelData;
 	}
 
+	/// <summary>
+	/// Analytics log the score time, which StartTimer resets; no other timer is kept.
+	/// </summary>
 	public void ResetAnalyticsTimer()
 	{
-		analyticsTime = 0f;
 	}
 }
