@@ -64,6 +64,7 @@ public class CameraManager : ALRORIOSingleton<CameraManager>
 	    if (camSmoothFollow == null)
 	    {
 		    Debug.LogError("No main camera!!!");
+		    return;
 	    }
 	    camSmoothFollow.height = camPositions[camIndex].camHeight;
 	    camSmoothFollow.distance = camPositions[camIndex].camDistance;

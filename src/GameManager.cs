@@ -227,7 +227,6 @@ public class GameManager : ALRORIOSingleton<GameManager>
         foreach (IGameListener gl in AllGameListeners())
         {
             gl.GamePickup();
-            gl.GameStopped();
         }
 
     }

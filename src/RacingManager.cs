@@ -147,9 +147,9 @@ public class RacingManager : IGameListener {
 			return;
 		}
 
-		// The finish check runs before the repeat rule, so the crossing that reaches
-		// RacingLapCount wins even when lastLap is null or the same collider.
-		if(++lap >= currentLevel.RacingLapCount) {
+		// The crossing that reaches RacingLapCount wins only on another line than the last;
+		// otherwise the repeat rule below undoes it.
+		if(++lap >= currentLevel.RacingLapCount && lastLap != null && lastLap != other) {
 			over = true;
 			Vector3 tmp = BMBSingleton<ReferenceManager>.I.player.rigidbody.velocity;
 			Vector3 tmp2 = BMBSingleton<ReferenceManager>.I.player.rigidbody.angularVelocity;

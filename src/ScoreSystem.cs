@@ -63,7 +63,7 @@ public class ScoreSystem : MonoBehaviour
 		
 		if (amount>=previousScore) //new highest score!
 		{
-			totalScore += amount;
+			totalScore = PlayerPrefs.GetInt("TotalScore");
 			
 			scoreDiff = roundScore-previousScore;
 			totalScoreNew = totalScore+scoreDiff;

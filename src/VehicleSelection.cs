@@ -86,6 +86,8 @@ public class VehicleSelection : ALRORIOSingleton<VehicleSelection>
 
     public void SelectNextVehicle()
     {
+        // A click while the camera still moves ends that move, so only one moves it.
+        StopAllCoroutines();
         StartCoroutine(MoveObject(vehicleSelectionCam.transform, camPositions[currentVehicleIndex].position, camPositions[nextVehicleIndex].position,camMoveSpeed));
     }
 

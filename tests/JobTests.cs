@@ -66,6 +66,7 @@ public class JobTests : World
         Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevelGui"));
         int score = PlayerPrefs.GetInt("LevelGui-0");
         Assert.InRange(score, 9800, 9900);
+        Assert.Equal(score, PlayerPrefs.GetInt("TotalScore"));
         Assert.Equal("Total Cash: $" + PlayerPrefs.GetInt("TotalScore") + "\n", ScoreScreen.I.GetComponent<MenuText>().Text);
 
         PlayerPrefs.SetInt("CurrentLevelGui", 3);
@@ -124,6 +125,7 @@ public class JobTests : World
         float behind = Vector3.Distance(police.position, Car.transform.position);
         Run("wait 20");
         Assert.True(Vector3.Distance(police.position, Car.transform.position) < behind - 20f);
+        Assert.False(Car.transform.Find("Audio").Find("Engine").audio.mute);
         Stop("TargetSpot");
         Assert.Equal("ScoreScreen", ScreenName);
     }
@@ -228,6 +230,7 @@ public class JobTests : World
     [Fact]
     public void J12_ChooseAVehicle()
     {
+        PlayerPrefs.SetInt("TotalScore", 100);
         Levels();
         Run("click SelectVehicleButton");
         Assert.Equal("VehicleSelection", ScreenName);
@@ -238,6 +241,8 @@ public class JobTests : World
         Run("click 1", "axis Vertical 1", "wait 1");
         Assert.Equal("Truck", Car.name);
         Assert.True(Obj("Truck").transform.position.z > 1f);
+        Stop("TargetSpot");
+        Assert.Equal(100 + PlayerPrefs.GetInt("LevelGui-0"), PlayerPrefs.GetInt("TotalScore"));
     }
 
     [Fact]

@@ -121,9 +121,9 @@ public class RuleTests : World
         Assert.Equal(go, Regex.Matches(Out, "SemaphoreGo").Count);
         Run("touch Car HalfwayLine", "touch Car Checkpoint", "touch Car HalfwayLine");
         Assert.Equal(go + 1, Regex.Matches(Out, "SemaphoreGo").Count);
-        Run("touch Car StartLine");
+        Run("touch Car StartLine", "touch Car StartLine");
         Assert.Equal("HUD", ScreenName);
-        Run("touch Car StartLine");
+        Run("touch Car HalfwayLine");
         Assert.Equal("ScoreScreen", ScreenName);
     }
 
