@@ -69,7 +69,7 @@ public class LinkManager : BMBSingleton<LinkManager>
 	
 	public void MoreGames ()
 	{
-		BMBSingleton<AnalyticsManager>.I.OnMoreGamesPressed();
+		AnalyticsManager.I.OnMoreGamesPressed();
 		Application.OpenURL(MoreGamesURL);
 	}
 	

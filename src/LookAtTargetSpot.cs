@@ -7,8 +7,8 @@ public class LookAtTargetSpot : MonoBehaviour {
 
 	void LateUpdate () {
 
-			GameObject target = BMBSingleton<ParkingChecker>.I.getCurrentSpot();
-			if(target == null || !BMBSingleton<GameManager>.I.inGame) {
+			GameObject target = ParkingChecker.I.getCurrentSpot();
+			if(target == null || !GameManager.I.inGame) {
 				transform.GetChild(0).renderer.enabled = false;
 				return;
 			}

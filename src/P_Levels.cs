@@ -90,29 +90,29 @@ public class P_Levels : BMBSingleton<P_Levels>
 		
 		Menu.Instance.Activate("HUD");
 
-		BMBSingleton<ReferenceManager>.I.RefreshRefrences();
+		ReferenceManager.I.RefreshRefrences();
 
 		ResetPlayer ();
 		// local the players position based on level and restart times etc
 
-		BMBSingleton<HintText>.I.ShowHint();
+		HintText.I.ShowHint();
 		
-		BMBSingleton<VehicleSelection>.I.PlaceVehicleAtStartingPosition();
+		VehicleSelection.I.PlaceVehicleAtStartingPosition();
 
-		BMBSingleton<CameraManager>.I.SetTarget( BMBSingleton<VehicleSelection>.I.SelectedVehicle.transform );
+		CameraManager.I.SetTarget( VehicleSelection.I.SelectedVehicle.transform );
 
-		BMBSingleton<ReferenceManager>.I.player.ResetHealth();
+		ReferenceManager.I.player.ResetHealth();
 
-		BMBSingleton<GameManager>.I.EnablePlayer();
+		GameManager.I.EnablePlayer();
 
-		BMBSingleton<MinuteCounter>.I.StartTimer(_mapData.CurrentLevel.LevelData);
-		BMBSingleton<MinuteCounter>.I.ResetAnalyticsTimer();
+		MinuteCounter.I.StartTimer(_mapData.CurrentLevel.LevelData);
+		MinuteCounter.I.ResetAnalyticsTimer();
 		
 		if( System.Math.Abs( Time.timeScale ) < 1) {
 			Time.timeScale                  = 1;
 		}
 		
-		BMBSingleton<ParkingChecker>.I.enabled      = true;
+		ParkingChecker.I.enabled      = true;
 	
 		lastLevelPlayed = CurrentLevelCnt;
 	}
@@ -124,20 +124,20 @@ public class P_Levels : BMBSingleton<P_Levels>
 
 	public void ResetPlayer()
 	{
-		BMBSingleton<ReferenceManager>.I.carControl.brakeInput = 1.0f;
-		BMBSingleton<ReferenceManager>.I.carControl.handbrakeInput = 1.0f;
+		ReferenceManager.I.carControl.brakeInput = 1.0f;
+		ReferenceManager.I.carControl.handbrakeInput = 1.0f;
 		
-		BMBSingleton<ReferenceManager>.I.carControl.motorInput = 0.0f;
-		BMBSingleton<ReferenceManager>.I.carControl.steerInput = 0.0f;
+		ReferenceManager.I.carControl.motorInput = 0.0f;
+		ReferenceManager.I.carControl.steerInput = 0.0f;
 		
-		BMBSingleton<ReferenceManager>.I.carControl.gearInput = 0;
+		ReferenceManager.I.carControl.gearInput = 0;
 		
-		BMBSingleton<ReferenceManager>.I.player.rigidbody.velocity = Vector3.zero;
-		BMBSingleton<ReferenceManager>.I.player.rigidbody.angularVelocity = Vector3.zero;
+		ReferenceManager.I.player.rigidbody.velocity = Vector3.zero;
+		ReferenceManager.I.player.rigidbody.angularVelocity = Vector3.zero;
 
-		BMBSingleton<SteeringWheel>.I.ResetWheel();
+		SteeringWheel.I.ResetWheel();
 
-		BMBSingleton<ParkingChecker>.I.ResetChecker();
+		ParkingChecker.I.ResetChecker();
 		
 	}
 

@@ -54,47 +54,47 @@ public class ParkingChecker : BMBSingleton<ParkingChecker>
 		
 		if (CurrentParkingRequired == TypeOfParking.Pickup)
 		{
-			pickupPlayerItem = FindChild(BMBSingleton<ReferenceManager>.I.player.gameObject.transform,pickupPlayerItem.name);
+			pickupPlayerItem = FindChild(ReferenceManager.I.player.gameObject.transform,pickupPlayerItem.name);
 			FadeItem (pickupItem, false,true,crossFadeOnPickup);
 			FadeItem (pickupPlayerItem, true,true,crossFadeOnPickup);
 			FadeItem (deliverItem, true,true,crossFadeOnPickup);
 			
 			if (fadeOutOnPickup)
-				FadeItem (BMBSingleton<TargetPickupSpot>.I.gameObject.transform.Find("Image").gameObject, false, true, fadeOutOnPickup);
+				FadeItem (TargetPickupSpot.I.gameObject.transform.Find("Image").gameObject, false, true, fadeOutOnPickup);
 		}
 		else if (CurrentParkingRequired == TypeOfParking.Trailer)
 		{
 			trailerHingeJoint.hingeJoint.connectedBody=null;
 			trailerHingeLimiter.SetActive(true);
-			BMBSingleton<TrailerColisionDetection>.I.colided=false;
+			TrailerColisionDetection.I.colided=false;
 			if (fadeOutOnPickup)
-				FadeItem (BMBSingleton<TargetPickupSpot>.I.gameObject.transform.Find("Image").gameObject, false, true, fadeOutOnPickup);
+				FadeItem (TargetPickupSpot.I.gameObject.transform.Find("Image").gameObject, false, true, fadeOutOnPickup);
 		}
 		else if (CurrentParkingRequired == TypeOfParking.Takeover)
 		{
-			BMBSingleton<GameManager>.I.DisablePlayer();
+			GameManager.I.DisablePlayer();
 			
-			BMBSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<CarVisuals>().enabled = true;
-			BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<CarVisuals>().enabled = false;
-			BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<Player>().ResetHealth();
-			BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<CarControl>().handbrakeInput = 1;
-			BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].rigidbody.velocity = Vector3.zero;
-			BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.position = BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<Player>().startingPos;
-			BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.rotation = BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<Player>().startingRot;
-			BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("Audio").gameObject.SetActive(false);
-			if (BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("AudioStart"))
-				BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("AudioStart").gameObject.SetActive(false);
+			VehicleSelection.I.PlayableVehicles[0].GetComponent<CarVisuals>().enabled = true;
+			VehicleSelection.I.PlayableVehicles[1].GetComponent<CarVisuals>().enabled = false;
+			VehicleSelection.I.PlayableVehicles[1].GetComponent<Player>().ResetHealth();
+			VehicleSelection.I.PlayableVehicles[1].GetComponent<CarControl>().handbrakeInput = 1;
+			VehicleSelection.I.PlayableVehicles[1].rigidbody.velocity = Vector3.zero;
+			VehicleSelection.I.PlayableVehicles[1].transform.position = VehicleSelection.I.PlayableVehicles[1].GetComponent<Player>().startingPos;
+			VehicleSelection.I.PlayableVehicles[1].transform.rotation = VehicleSelection.I.PlayableVehicles[1].GetComponent<Player>().startingRot;
+			VehicleSelection.I.PlayableVehicles[1].transform.Find("Audio").gameObject.SetActive(false);
+			if (VehicleSelection.I.PlayableVehicles[1].transform.Find("AudioStart"))
+				VehicleSelection.I.PlayableVehicles[1].transform.Find("AudioStart").gameObject.SetActive(false);
 			
-			BMBSingleton<VehicleSelection>.I.currentVehicleIndex = 0;
-			BMBSingleton<VehicleSelection>.I.SelectVehicle();
-			BMBSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<Player>().ResetHealth();
-			BMBSingleton<VehicleSelection>.I.PlayableVehicles[0].rigidbody.velocity = Vector3.zero;
-			BMBSingleton<VehicleSelection>.I.PlayableVehicles[0].transform.Find("Audio").gameObject.SetActive(true);
+			VehicleSelection.I.currentVehicleIndex = 0;
+			VehicleSelection.I.SelectVehicle();
+			VehicleSelection.I.PlayableVehicles[0].GetComponent<Player>().ResetHealth();
+			VehicleSelection.I.PlayableVehicles[0].rigidbody.velocity = Vector3.zero;
+			VehicleSelection.I.PlayableVehicles[0].transform.Find("Audio").gameObject.SetActive(true);
 			
-			BMBSingleton<GameManager>.I.EnablePlayer();
+			GameManager.I.EnablePlayer();
 			
 			if (fadeOutOnPickup)
-				FadeItem (BMBSingleton<TargetPickupSpot>.I.gameObject.transform.Find("Image").gameObject, false, true, fadeOutOnPickup);
+				FadeItem (TargetPickupSpot.I.gameObject.transform.Find("Image").gameObject, false, true, fadeOutOnPickup);
 		}
 	}
 	
@@ -104,10 +104,10 @@ public class ParkingChecker : BMBSingleton<ParkingChecker>
 		{
 			if (!pickedUp)
 			{
-				return BMBSingleton<TargetPickupSpot>.I.gameObject;
+				return TargetPickupSpot.I.gameObject;
 			}
 		}
-		return BMBSingleton<TargetSpot>.I.gameObject;
+		return TargetSpot.I.gameObject;
 	}
 	
 	GameObject FindChild(Transform parent, string name) 
@@ -133,7 +133,7 @@ public class ParkingChecker : BMBSingleton<ParkingChecker>
 		if (CurrentParkingRequired == TypeOfParking.Racing)
 			this.enabled = false;
 		
-		if (BMBSingleton<ReferenceManager>.I.carControl.enabled)
+		if (ReferenceManager.I.carControl.enabled)
 		{
 			CheckParking();
 		}
@@ -141,7 +141,7 @@ public class ParkingChecker : BMBSingleton<ParkingChecker>
 
 	void CheckParking()
 	{
-		if (BMBSingleton<ReferenceManager>.I.player.fire.activeSelf)
+		if (ReferenceManager.I.player.fire.activeSelf)
 		{
 			//you blew up dont waster time parking
 			return;
@@ -151,13 +151,13 @@ public class ParkingChecker : BMBSingleton<ParkingChecker>
 		{
 			if (!pickedUp)
 			{
-				if (CheckSpot(BMBSingleton<TargetPickupSpot>.I.transform))
+				if (CheckSpot(TargetPickupSpot.I.transform))
 				{
 					if (CurrentParkingRequired==TypeOfParking.Trailer)
 					{
-						if (BMBSingleton<TrailerColisionDetection>.I.colided)
+						if (TrailerColisionDetection.I.colided)
 						{
-							trailerHingeJoint.hingeJoint.connectedBody=BMBSingleton<ReferenceManager>.I.player.rigidbody;
+							trailerHingeJoint.hingeJoint.connectedBody=ReferenceManager.I.player.rigidbody;
 							trailerHingeLimiter.SetActive(false);
 						}
 						else
@@ -165,17 +165,17 @@ public class ParkingChecker : BMBSingleton<ParkingChecker>
 					}
 					else if (CurrentParkingRequired==TypeOfParking.Takeover)
 					{
-						BMBSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<CarVisuals>().enabled = false;
-						BMBSingleton<VehicleSelection>.I.PlayableVehicles[0].GetComponent<CarControl>().handbrakeInput = 1;
-						BMBSingleton<VehicleSelection>.I.PlayableVehicles[0].rigidbody.velocity = Vector3.zero;
-						BMBSingleton<VehicleSelection>.I.PlayableVehicles[0].transform.Find("Audio").gameObject.SetActive(false);
-						BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].GetComponent<CarVisuals>().enabled = true;
-						BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("Audio").gameObject.SetActive(true);
-						if (BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("AudioStart"))
-							BMBSingleton<VehicleSelection>.I.PlayableVehicles[1].transform.Find("AudioStart").gameObject.SetActive(true);
+						VehicleSelection.I.PlayableVehicles[0].GetComponent<CarVisuals>().enabled = false;
+						VehicleSelection.I.PlayableVehicles[0].GetComponent<CarControl>().handbrakeInput = 1;
+						VehicleSelection.I.PlayableVehicles[0].rigidbody.velocity = Vector3.zero;
+						VehicleSelection.I.PlayableVehicles[0].transform.Find("Audio").gameObject.SetActive(false);
+						VehicleSelection.I.PlayableVehicles[1].GetComponent<CarVisuals>().enabled = true;
+						VehicleSelection.I.PlayableVehicles[1].transform.Find("Audio").gameObject.SetActive(true);
+						if (VehicleSelection.I.PlayableVehicles[1].transform.Find("AudioStart"))
+							VehicleSelection.I.PlayableVehicles[1].transform.Find("AudioStart").gameObject.SetActive(true);
 						
-						BMBSingleton<VehicleSelection>.I.currentVehicleIndex = 1;
-						BMBSingleton<VehicleSelection>.I.SelectVehicle();
+						VehicleSelection.I.currentVehicleIndex = 1;
+						VehicleSelection.I.SelectVehicle();
 					}
 					else
 					{
@@ -184,9 +184,9 @@ public class ParkingChecker : BMBSingleton<ParkingChecker>
 					}
 					
 					if (fadeOutOnPickup)
-						FadeItem (BMBSingleton<TargetPickupSpot>.I.gameObject.transform.Find("Image").gameObject, true, false, fadeOutOnPickup);
+						FadeItem (TargetPickupSpot.I.gameObject.transform.Find("Image").gameObject, true, false, fadeOutOnPickup);
 					
-					StartCoroutine(BMBSingleton<GameManager>.I.OnPickup());
+					StartCoroutine(GameManager.I.OnPickup());
 
 					pickedUp = true;
 				}
@@ -195,14 +195,14 @@ public class ParkingChecker : BMBSingleton<ParkingChecker>
 			}
 		}
 
-		if (CheckSpot(BMBSingleton<TargetSpot>.I.transform))
+		if (CheckSpot(TargetSpot.I.transform))
 		{
 			if (CurrentParkingRequired == TypeOfParking.Pickup)
 			{
 				FadeItem(deliverItem,false,false,crossFadeOnPickup);
 				FadeItem(pickupPlayerItem,true,false,crossFadeOnPickup);
 			}
-			BMBSingleton<GameManager>.I.OnWin();
+			GameManager.I.OnWin();
 		}
 	}
 	
@@ -246,8 +246,8 @@ public class ParkingChecker : BMBSingleton<ParkingChecker>
 	// Finds out if the vehicle is within the range of the spot transform
 	bool CheckSpot(Transform t)
 	{
-		_angle = Vector3.Angle(t.forward, BMBSingleton<ReferenceManager>.I.player.transform.forward);
-		_distance = Vector3.Distance(BMBSingleton<ReferenceManager>.I.player.transform.position, t.position);
+		_angle = Vector3.Angle(t.forward, ReferenceManager.I.player.transform.forward);
+		_distance = Vector3.Distance(ReferenceManager.I.player.transform.position, t.position);
 		
 		if (CurrentParkingRequired == TypeOfParking.Racing)
 		{
@@ -260,7 +260,7 @@ public class ParkingChecker : BMBSingleton<ParkingChecker>
 			{
 				if (_angle < _angleThreshold || Mathf.Abs(_angle - 180) < _angleThreshold)
 				{
-					if (BMBSingleton<ReferenceManager>.I.player.rigidbody.velocity.magnitude < 1.0f)
+					if (ReferenceManager.I.player.rigidbody.velocity.magnitude < 1.0f)
 					{
 						return true;
 					}

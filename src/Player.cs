@@ -28,27 +28,27 @@ public class Player : MonoBehaviour {
 		// Damage grows with squared impact speed. At a relative speed of 10, with
 		// DamageHealthFactor 0.5, 100 * 0.5 takes 50 health. MinDamage is also compared with the
 		// squared speed. _canBeHit ignores further hits until TimeBetweenDamage has passed.
-		if ( hit.relativeVelocity.sqrMagnitude >= BMBSingleton<GameManager>.I.MinDamage  && _canBeHit) {
+		if ( hit.relativeVelocity.sqrMagnitude >= GameManager.I.MinDamage  && _canBeHit) {
 			_canBeHit = false;
-			MPlayerHealth -=  (int)(hit.relativeVelocity.sqrMagnitude *  BMBSingleton<GameManager>.I.DamageHealthFactor);
-			if(BMBSingleton<GameManager>.I.AddTimeOnBump) BMBSingleton<MinuteCounter>.I.AddPenalty();
-			if(BMBSingleton<GameManager>.I.ShowBumpingText) BMBSingleton<PenaltyText>.I.ShowPenalty();
+			MPlayerHealth -=  (int)(hit.relativeVelocity.sqrMagnitude *  GameManager.I.DamageHealthFactor);
+			if(GameManager.I.AddTimeOnBump) MinuteCounter.I.AddPenalty();
+			if(GameManager.I.ShowBumpingText) PenaltyText.I.ShowPenalty();
 			StartCoroutine(ResetCanBeHit());
 		}
 
 		// Checked on every collision that is not ignored, including weak ones. Fails only while a
 		// health limit is set (PlayerHealth > 0) and the game is running.
-		if (BMBSingleton<GameManager>.I.PlayerHealth > 0 &&  MPlayerHealth <= 0 && BMBSingleton<GameManager>.I.inGame) BMBSingleton<GameManager>.I.OnFail();
+		if (GameManager.I.PlayerHealth > 0 &&  MPlayerHealth <= 0 && GameManager.I.inGame) GameManager.I.OnFail();
 	}
 
 	public IEnumerator ResetCanBeHit() {
-		yield return new WaitForSeconds(BMBSingleton<GameManager>.I.TimeBetweenDamage);
+		yield return new WaitForSeconds(GameManager.I.TimeBetweenDamage);
 		_canBeHit = true;
 	}
 
 	public void ResetHealth() {
 		_canBeHit = true;
-		MPlayerHealth =  BMBSingleton<GameManager>.I.PlayerHealth;
+		MPlayerHealth =  GameManager.I.PlayerHealth;
 		if(fire != null) fire.SetActive(false);
 	}
 

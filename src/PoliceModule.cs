@@ -12,9 +12,9 @@ public class PoliceModule : MonoBehaviour
 	
 	void Update () 
 	{
-		if (BMBSingleton<GameManager>.I.inGame || Menu.Instance.ActiveMenuScreen.name.IndexOf("Failed")>-1)
+		if (GameManager.I.inGame || Menu.Instance.ActiveMenuScreen.name.IndexOf("Failed")>-1)
 		{
-			if (BMBSingleton<ParkingChecker>.I.IsPickedUp())
+			if (ParkingChecker.I.IsPickedUp())
 			{
 				if (GetComponent<AudioSource>().enabled==false)
 				{
@@ -23,10 +23,10 @@ public class PoliceModule : MonoBehaviour
 						child.gameObject.SetActive(true);
 				}
 				
-				Vector3 startPoint = BMBSingleton<ReferenceManager>.I.player.transform.position - BMBSingleton<ReferenceManager>.I.player.transform.forward * StartPositionBehind;
-				Vector3 endPoint = BMBSingleton<ReferenceManager>.I.player.transform.position - BMBSingleton<ReferenceManager>.I.player.transform.forward * EndPositionBehind;
+				Vector3 startPoint = ReferenceManager.I.player.transform.position - ReferenceManager.I.player.transform.forward * StartPositionBehind;
+				Vector3 endPoint = ReferenceManager.I.player.transform.position - ReferenceManager.I.player.transform.forward * EndPositionBehind;
 				
-				float _lerp = 1 - ( BMBSingleton<MinuteCounter>.I.GetLeftTime() / BMBSingleton<MinuteCounter>.I.GetLevelData().TimeToComplete );
+				float _lerp = 1 - ( MinuteCounter.I.GetLeftTime() / MinuteCounter.I.GetLevelData().TimeToComplete );
 				transform.position = Vector3.Lerp(startPoint,endPoint,_lerp);
 				
 				transform.RotateAround(transform.position, transform.up, 360 * Time.deltaTime);
@@ -44,7 +44,7 @@ public class PoliceModule : MonoBehaviour
 	public void Reset()
 	{
 		GetComponent<AudioSource>().enabled = false;
-		transform.position = BMBSingleton<TargetPickupSpot>.I.transform.position - BMBSingleton<TargetPickupSpot>.I.transform.forward * StartPositionBehind;
+		transform.position = TargetPickupSpot.I.transform.position - TargetPickupSpot.I.transform.forward * StartPositionBehind;
 		foreach (Transform child in transform)
 			child.gameObject.SetActive(false);
 	}

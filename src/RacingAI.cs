@@ -56,7 +56,7 @@ public class RacingAI : IGameListener {
 	public void RacingStart() {
 		stop = false;
 		// The level handicap becomes full throttle, and half of it is used near a waypoint.
-		speed = BMBSingleton<P_Levels>.I.GetCurrentLevelData().RacingOponentHandicap;
+		speed = P_Levels.I.GetCurrentLevelData().RacingOponentHandicap;
 	}
 
 	void Update() {

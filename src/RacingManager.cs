@@ -48,7 +48,7 @@ public class RacingManager : IGameListener {
 	public override void GameStopped ()
 	{
 		StopAllCoroutines();
-		if(BMBSingleton<ParkingChecker>.I.CurrentParkingRequired == ParkingChecker.TypeOfParking.Racing) {
+		if(ParkingChecker.I.CurrentParkingRequired == ParkingChecker.TypeOfParking.Racing) {
 			RacingSemaphore sem = Menu.Instance.GetComponentInChildren<RacingSemaphore>();
 			sem.HideSemafor();
 		}
@@ -61,17 +61,17 @@ public class RacingManager : IGameListener {
 		over = false;
 		lap = 0;
 		lastLap = null;
-		currentLevel = BMBSingleton<P_Levels>.I.GetCurrentLevelData();
+		currentLevel = P_Levels.I.GetCurrentLevelData();
 		lapTime = 0.0f;
 
 		// The player and every opponent are held still until the countdown releases them.
-		BMBSingleton<GameManager>.I.DisablePlayer();
+		GameManager.I.DisablePlayer();
 		foreach(RacingAI gl in AllRacingAI()) {
 			gl.GameStopped();
 			gl.rigidbody.velocity = Vector3.zero;
 		}
 
-		if(BMBSingleton<ParkingChecker>.I.CurrentParkingRequired == ParkingChecker.TypeOfParking.Racing) {
+		if(ParkingChecker.I.CurrentParkingRequired == ParkingChecker.TypeOfParking.Racing) {
 			RacingSemaphore semafor = Menu.Instance.GetComponentInChildren<RacingSemaphore>();
 			if(semafor == null) Debug.LogError("HUD/Semaphore component not found!");
 			semafor.ShowSemafor();	
@@ -81,7 +81,7 @@ public class RacingManager : IGameListener {
 				yield return new WaitForSeconds(semafor.SemaphoreDelay);
 				semafor.ShowNextLight();
 			}		
-			BMBSingleton<GameManager>.I.EnablePlayer();
+			GameManager.I.EnablePlayer();
 			foreach(RacingAI gl in AllRacingAI()) {
 				gl.RacingStart();
 			}
@@ -91,7 +91,7 @@ public class RacingManager : IGameListener {
 			// Outside racing levels, the player is released after one second and opponents are
 			// never started.
 			yield return new WaitForSeconds(1.0f);
-			BMBSingleton<GameManager>.I.EnablePlayer();
+			GameManager.I.EnablePlayer();
 		}
 
 	}
@@ -120,21 +120,21 @@ public class RacingManager : IGameListener {
 	/// with a null ai when the player drives the wrong way.
 	/// </summary>
 	public void OponentLap(RacingAI ai) {
-		if(over || !BMBSingleton<GameManager>.I.inGame) return;
+		if(over || !GameManager.I.inGame) return;
 		over = true;
 			
 		// Velocity is saved and restored around OnFail so the car keeps its motion, and gear is
 		// set to 0.
-		Vector3 tmp = BMBSingleton<ReferenceManager>.I.player.rigidbody.velocity;
-		BMBSingleton<GameManager>.I.OnFail();
-		BMBSingleton<ReferenceManager>.I.player.rigidbody.velocity = tmp;
-		BMBSingleton<ReferenceManager>.I.carControl.gearInput = 0;
+		Vector3 tmp = ReferenceManager.I.player.rigidbody.velocity;
+		GameManager.I.OnFail();
+		ReferenceManager.I.player.rigidbody.velocity = tmp;
+		ReferenceManager.I.carControl.gearInput = 0;
 		
 		
 	}
 
 	public void PlayerLap(Collider other) {
-		if(over || !BMBSingleton<GameManager>.I.inGame) return;
+		if(over || !GameManager.I.inGame) return;
 
 
 		if(other.gameObject.GetComponent<WrongTrigger>() != null) {
@@ -151,27 +151,27 @@ public class RacingManager : IGameListener {
 		// otherwise the repeat rule below undoes it.
 		if(++lap >= currentLevel.RacingLapCount && lastLap != null && lastLap != other) {
 			over = true;
-			Vector3 tmp = BMBSingleton<ReferenceManager>.I.player.rigidbody.velocity;
-			Vector3 tmp2 = BMBSingleton<ReferenceManager>.I.player.rigidbody.angularVelocity;
-			BMBSingleton<GameManager>.I.OnWin();
-			BMBSingleton<ReferenceManager>.I.player.rigidbody.velocity = tmp;
-			BMBSingleton<ReferenceManager>.I.player.rigidbody.angularVelocity = tmp2;
-			BMBSingleton<ReferenceManager>.I.carControl.gearInput = 0;
+			Vector3 tmp = ReferenceManager.I.player.rigidbody.velocity;
+			Vector3 tmp2 = ReferenceManager.I.player.rigidbody.angularVelocity;
+			GameManager.I.OnWin();
+			ReferenceManager.I.player.rigidbody.velocity = tmp;
+			ReferenceManager.I.player.rigidbody.angularVelocity = tmp2;
+			ReferenceManager.I.carControl.gearInput = 0;
 			
 		} else {
 			// Other crossings count only when the previous lap trigger was a different collider.
 			// The first crossing, or the same trigger twice, is undone by lap--.
 			if(lastLap != null && lastLap != other) {
-				BMBSingleton<AnalyticsManager>.I.OnLap(lap);
-				float newt = BMBSingleton<MinuteCounter>.I.GetScoreTime();
+				AnalyticsManager.I.OnLap(lap);
+				float newt = MinuteCounter.I.GetScoreTime();
 				float currentpickuptime = newt - lapTime;
 				// For example, 135.7 s splits into 2 min and 15 s and shows as "02:15".
 				int currentpicktuptime_min = Mathf.FloorToInt(currentpickuptime / 60.0f);
 				int currentpicktuptime_sec = Mathf.FloorToInt(currentpickuptime - currentpicktuptime_min * 60);
-				BMBSingleton<PickupText>.I.gameObject.GetComponent<MenuText>().Text = LapTimePrefix + " " + string.Format("{0:00}:{1:00}", currentpicktuptime_min,
+				PickupText.I.gameObject.GetComponent<MenuText>().Text = LapTimePrefix + " " + string.Format("{0:00}:{1:00}", currentpicktuptime_min,
                                currentpicktuptime_sec) + " " + LapTimeSuffix;
 				
-				BMBSingleton<PickupText>.I.ShowPickup();
+				PickupText.I.ShowPickup();
 				// The next lap time is measured from this score time.
 				lapTime = newt;
 				SoundManager.Instance.PlaySemaphoreGo();

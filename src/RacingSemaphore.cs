@@ -15,7 +15,7 @@ public class RacingSemaphore : MenuMultiTexture {
 
 	public override void  Draw ()
 	{
-		if(BMBSingleton<ParkingChecker>.I.CurrentParkingRequired != ParkingChecker.TypeOfParking.Racing) return;
+		if(ParkingChecker.I.CurrentParkingRequired != ParkingChecker.TypeOfParking.Racing) return;
 		// HideSemafor sets Index to -1, so this check stops any drawing.
 		if(Index < 0 || Index >= Textures.Length) return;
 		GUI.DrawTexture (Position, Textures[Index]);

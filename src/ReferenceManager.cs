@@ -30,8 +30,8 @@ public class ReferenceManager : BMBSingleton<ReferenceManager>
     /// </summary>
     public void RefreshRefrences()
     {
-        carControl  = BMBSingleton<VehicleSelection>.I.SelectedVehicle.GetComponent<CarControl>();
-        player  = BMBSingleton<VehicleSelection>.I.SelectedVehicle.GetComponent<Player>();
-        scoreSystem = BMBSingleton<VehicleSelection>.I.SelectedVehicle.GetComponent<ScoreSystem>();
+        carControl  = VehicleSelection.I.SelectedVehicle.GetComponent<CarControl>();
+        player  = VehicleSelection.I.SelectedVehicle.GetComponent<Player>();
+        scoreSystem = VehicleSelection.I.SelectedVehicle.GetComponent<ScoreSystem>();
     }
 }

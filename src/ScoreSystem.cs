@@ -46,7 +46,7 @@ public class ScoreSystem : MonoBehaviour
 	/// </summary>
 	public void ScoreWorkOutNew()
 	{
-		timeTaken = BMBSingleton<MinuteCounter>.I.GetScoreTime(); //102 seconds (or whatever) this is in seconds
+		timeTaken = MinuteCounter.I.GetScoreTime(); //102 seconds (or whatever) this is in seconds
 		
 		roundScore = (int)startingScore - (int)timeTaken*20; // removes 20 points for every second taken
 		
@@ -59,7 +59,7 @@ public class ScoreSystem : MonoBehaviour
 	/// <param name="amount">Amount.</param>
 	public void CalculateEndOfRoundScore(int amount)
 	{
-		previousScore=PlayerPrefs.GetInt("LevelGui-"+ BMBSingleton<P_Levels>.I.CurrentLevelNum);
+		previousScore=PlayerPrefs.GetInt("LevelGui-"+ P_Levels.I.CurrentLevelNum);
 		
 		if (amount>=previousScore) //new highest score!
 		{
@@ -68,7 +68,7 @@ public class ScoreSystem : MonoBehaviour
 			scoreDiff = roundScore-previousScore;
 			totalScoreNew = totalScore+scoreDiff;
 			
-			PlayerPrefs.SetInt("LevelGui-"+BMBSingleton<P_Levels>.I.CurrentLevelNum, roundScore);
+			PlayerPrefs.SetInt("LevelGui-"+P_Levels.I.CurrentLevelNum, roundScore);
 			PlayerPrefs.SetInt("TotalScore", totalScoreNew);
 		}
 	}

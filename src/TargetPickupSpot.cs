@@ -25,6 +25,6 @@ public class TargetPickupSpot : BMBSingleton<TargetPickupSpot>
 	IEnumerator CR_CheckIfWeShouldEnableTargetSpot()
 	{
 		yield return new WaitForSeconds(1);
-		CheckIfTargetSpotShouldBeTurnedOn(BMBSingleton<ReferenceManager>.I.scoreSystem.roundScore >= 500);
+		CheckIfTargetSpotShouldBeTurnedOn(ReferenceManager.I.scoreSystem.roundScore >= 500);
 	}
 }

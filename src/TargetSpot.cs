@@ -26,6 +26,6 @@ public class TargetSpot : BMBSingleton<TargetSpot>
 	IEnumerator CR_CheckIfWeShouldEnableTargetSpot()
 	{
 		yield return new WaitForSeconds(1);
-		CheckIfTargetSpotShouldBeTurnedOn(BMBSingleton<ReferenceManager>.I.scoreSystem.roundScore >= 500);
+		CheckIfTargetSpotShouldBeTurnedOn(ReferenceManager.I.scoreSystem.roundScore >= 500);
 	}
 }
