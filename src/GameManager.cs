@@ -35,17 +35,17 @@ public class GameManager : ALRORIOSingleton<GameManager>
 
     private BC _bcEndRoundCheck;
     private BC _bcRoundStart;
-    private bool  player;
+    private bool playerEnabled;
     [HideInInspector]
     public bool PlayerEnabled
     {
         get
         {
-            return this.player && this.inGame == true;
+            return this.playerEnabled && this.inGame == true;
         }
         set
         {
-            this.player = value;
+            this.playerEnabled = value;
         }
     }
 	
@@ -132,7 +132,7 @@ public class GameManager : ALRORIOSingleton<GameManager>
     {
         List<IGameListener> gamelisteners = new List<IGameListener>();
 
-        GameObject[] gos = ((GameObject[])FindObjectsOfType(typeof(GameObject)));
+        GameObject[] gos = (GameObject[])FindObjectsOfType(typeof(GameObject));
 
         foreach (GameObject go in gos)
         {
@@ -267,7 +267,7 @@ public class GameManager : ALRORIOSingleton<GameManager>
     {
         if (inGame && ShowSpeedMeeter)
         {
-            GameObject player = (ReferenceManager.I.player).gameObject;
+            GameObject player = ReferenceManager.I.player.gameObject;
             float dot = Vector3.Dot(player.rigidbody.velocity, player.transform.forward);
             SpeedMeterLabel.Text = (int)Mathf.Abs(dot * 3.6f) + " km/h";
         }

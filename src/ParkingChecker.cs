@@ -220,8 +220,8 @@ public class ParkingChecker : BMBSingleton<ParkingChecker>
 		if ((alphaFade==true) && (go.GetComponent<FadeScript>()== null))
 			go.AddComponent<FadeScript>();
 		
-		var temp = go.GetComponent<FadeScript>();
-		if (temp != null)
+		var fadeScript = go.GetComponent<FadeScript>();
+		if (fadeScript != null)
 		{
 			if (! go.activeSelf)
 			{
@@ -230,12 +230,12 @@ public class ParkingChecker : BMBSingleton<ParkingChecker>
 			
 			if (instant)
 			{
-				temp.FadeInstant(fadeOut);
+				fadeScript.FadeInstant(fadeOut);
 			}
 			else if (fadeOut) 
-				temp.FadeOut();
+				fadeScript.FadeOut();
 			else 
-				temp.FadeIn();
+				fadeScript.FadeIn();
 		}
 		else if (fadeOut)
 			go.SetActive(false);		

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Base class for on-screen pedals. Init caches Position transformed by Alignment into Positiont.
+/// Base class for on-screen pedals. Init caches Position transformed by Alignment into TransformedPosition.
 /// </summary>
 public abstract class Pedala : MenuTexture {
     [Header("Not saved")]
@@ -10,12 +10,12 @@ public abstract class Pedala : MenuTexture {
     public float AlphaWhenPressedValue = 1;
     private bool BeingHeld = false;
 
-    private Rect Positiont;
+    private Rect TransformedPosition;
 
     public override void Init() {
         base.Init();
 
-        Positiont = global::Menu.TransformRect(Position, Alignment);
+        TransformedPosition = global::Menu.TransformRect(Position, Alignment);
     }
 
     public bool IsPressed() {

@@ -102,8 +102,8 @@ public class RacingManager : IGameListener {
 		GameObject[] gos = (GameObject[])FindObjectsOfType (typeof(GameObject));
 		foreach (GameObject go in gos) { 
 			if(!go.activeInHierarchy) continue;
-			RacingAI rii = go.GetComponent<RacingAI>();
-			if(rii != null && rii.enabled == true) list.Add(rii);
+			RacingAI ai = go.GetComponent<RacingAI>();
+			if(ai != null && ai.enabled == true) list.Add(ai);
 		}
 		return list; 
 	}
@@ -125,9 +125,9 @@ public class RacingManager : IGameListener {
 			
 		// Velocity is saved and restored around OnFail so the car keeps its motion, and gear is
 		// set to 0.
-		Vector3 tmp = ReferenceManager.I.player.rigidbody.velocity;
+		Vector3 velocity = ReferenceManager.I.player.rigidbody.velocity;
 		GameManager.I.OnFail();
-		ReferenceManager.I.player.rigidbody.velocity = tmp;
+		ReferenceManager.I.player.rigidbody.velocity = velocity;
 		ReferenceManager.I.carControl.gearInput = 0;
 		
 		
@@ -151,11 +151,11 @@ public class RacingManager : IGameListener {
 		// otherwise the repeat rule below undoes it.
 		if(++lap >= currentLevel.RacingLapCount && lastLap != null && lastLap != other) {
 			over = true;
-			Vector3 tmp = ReferenceManager.I.player.rigidbody.velocity;
-			Vector3 tmp2 = ReferenceManager.I.player.rigidbody.angularVelocity;
+			Vector3 velocity = ReferenceManager.I.player.rigidbody.velocity;
+			Vector3 angularVelocity = ReferenceManager.I.player.rigidbody.angularVelocity;
 			GameManager.I.OnWin();
-			ReferenceManager.I.player.rigidbody.velocity = tmp;
-			ReferenceManager.I.player.rigidbody.angularVelocity = tmp2;
+			ReferenceManager.I.player.rigidbody.velocity = velocity;
+			ReferenceManager.I.player.rigidbody.angularVelocity = angularVelocity;
 			ReferenceManager.I.carControl.gearInput = 0;
 			
 		} else {
@@ -163,17 +163,17 @@ public class RacingManager : IGameListener {
 			// The first crossing, or the same trigger twice, is undone by lap--.
 			if(lastLap != null && lastLap != other) {
 				AnalyticsManager.I.OnLap(lap);
-				float newt = MinuteCounter.I.GetScoreTime();
-				float currentpickuptime = newt - lapTime;
+				float scoreTime = MinuteCounter.I.GetScoreTime();
+				float currentLapTime = scoreTime - lapTime;
 				// For example, 135.7 s splits into 2 min and 15 s and shows as "02:15".
-				int currentpicktuptime_min = Mathf.FloorToInt(currentpickuptime / 60.0f);
-				int currentpicktuptime_sec = Mathf.FloorToInt(currentpickuptime - currentpicktuptime_min * 60);
-				PickupText.I.gameObject.GetComponent<MenuText>().Text = LapTimePrefix + " " + string.Format("{0:00}:{1:00}", currentpicktuptime_min,
-                               currentpicktuptime_sec) + " " + LapTimeSuffix;
+				int currentLapTimeMin = Mathf.FloorToInt(currentLapTime / 60.0f);
+				int currentLapTimeSec = Mathf.FloorToInt(currentLapTime - currentLapTimeMin * 60);
+				PickupText.I.gameObject.GetComponent<MenuText>().Text = LapTimePrefix + " " + string.Format("{0:00}:{1:00}", currentLapTimeMin,
+                               currentLapTimeSec) + " " + LapTimeSuffix;
 				
 				PickupText.I.ShowPickup();
 				// The next lap time is measured from this score time.
-				lapTime = newt;
+				lapTime = scoreTime;
 				SoundManager.Instance.PlaySemaphoreGo();
 			} else {
 				lap--;
